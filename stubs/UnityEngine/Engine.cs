@@ -128,12 +128,20 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = FrameTime;
             Time.time += FrameTime;
-            List<MonoBehaviour> behaviours = ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && Live(b)))
+            // Objects that a Start activates start in the same frame.
+            List<MonoBehaviour> behaviours;
+            List<MonoBehaviour> starting;
+            do
             {
-                behaviour.started = true;
-                Call(behaviour, "Start");
+                behaviours = ActiveObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+                starting = behaviours.Where(b => !b.started).ToList();
+                foreach (MonoBehaviour behaviour in starting.Where(Live))
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
             }
+            while (starting.Count > 0);
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && Live(b)))
             {
                 Call(behaviour, "Update");

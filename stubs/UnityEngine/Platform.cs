@@ -74,13 +74,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The language of the user's culture, Unknown where it has no SystemLanguage name.
+        /// The language of the user's culture, Unknown where it has no SystemLanguage name. The C
+        /// locale, whose culture is the invariant one, speaks English.
         /// </summary>
         public static SystemLanguage systemLanguage
         {
             get
             {
-                string name = new CultureInfo(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName).EnglishName;
+                CultureInfo culture = CultureInfo.CurrentUICulture;
+                string name = culture.Equals(CultureInfo.InvariantCulture) ? "English" : new CultureInfo(culture.TwoLetterISOLanguageName).EnglishName;
                 SystemLanguage language;
                 return Enum.TryParse(name, out language) ? language : SystemLanguage.Unknown;
             }
