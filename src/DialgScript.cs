@@ -26,8 +26,7 @@ public class DialgScript : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape)) Cancel();
 
         // Holds focus on the two dialog buttons so gamepad navigation cannot leave the dialog.
-        // This expects something to be selected every frame.
-        if (!(EventSystem.current.currentSelectedGameObject.name.Equals("DialogOkButton") || EventSystem.current.currentSelectedGameObject.name.Equals("DialogCancelButton"))) {
+        if (EventSystem.current.currentSelectedGameObject == null || !(EventSystem.current.currentSelectedGameObject.name.Equals("DialogOkButton") || EventSystem.current.currentSelectedGameObject.name.Equals("DialogCancelButton"))) {
             EventSystem.current.SetSelectedGameObject(lastSelectedGameObject);
         }
     }
