@@ -127,7 +127,7 @@ public class MapQuizScript : MonoBehaviour
             locations.Add(new LocationData("Riga", 1233.0f, 375.0f));
             locations.Add(new LocationData("Vilnius", 1260.0f, 467.0f));
             locations.Add(new LocationData("Zagreb", 1048.0f, 783.0f));
-            locations.Add(new LocationData("Zarajevo", 1103.0f, 846.0f));
+            locations.Add(new LocationData("Sarajevo", 1103.0f, 846.0f));
             locations.Add(new LocationData("Athen", 1223.0f, 1023.0f));
             locations.Add(new LocationData("Tirana", 1135.0f, 924.0f));
             locations.Add(new LocationData("Ljubljana", 1014.0f, 774.0f));
@@ -181,8 +181,8 @@ public class MapQuizScript : MonoBehaviour
             locations.Add(new LocationData("Portland", 141f, 196f));
             locations.Add(new LocationData("San Francisco", 147f, 434f));
             locations.Add(new LocationData("Los Angeles", 242f, 537f));
-            locations.Add(new LocationData("Pheonix", 383f, 553f));
-            locations.Add(new LocationData("Dellas", 730f, 572f));
+            locations.Add(new LocationData("Phoenix", 383f, 553f));
+            locations.Add(new LocationData("Dallas", 730f, 572f));
             locations.Add(new LocationData("Houston", 762f, 652f));
             locations.Add(new LocationData("New Orleans", 883f, 647f));
             locations.Add(new LocationData("Atlanta", 1013f, 546f));
