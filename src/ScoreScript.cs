@@ -121,7 +121,7 @@ public class ScoreScript : MonoBehaviour {
             return;
         }
         if (gameOver) {
-            SceneManager.LoadScene("Start");
+            SceneManager.LoadScene("Congratulation");
         }
         else
         {
