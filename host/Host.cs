@@ -56,8 +56,8 @@ public static class Host
             {
                 case "click":
                 case "select":
-                    GameObject target = Engine.Roots.SelectMany(Tree).Where(g => g.activeInHierarchy && g.name == words[1])
-                        .ElementAtOrDefault(words.Length > 2 ? int.Parse(words[2]) - 1 : 0);
+                    GameObject target = UnityEngine.Object.FindObjectsOfType(typeof(RectTransform)).Select(t => ((RectTransform)t).gameObject)
+                        .Where(g => g.name == words[1]).ElementAtOrDefault(words.Length > 2 ? int.Parse(words[2]) - 1 : 0);
                     if (target == null)
                     {
                         return "There is no active " + words[1] + ".";
@@ -147,18 +147,6 @@ public static class Host
     static float Number(string word)
     {
         return float.Parse(word, CultureInfo.InvariantCulture);
-    }
-
-    static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject root)
-    {
-        yield return root;
-        for (int i = 0; i < root.transform.childCount; i++)
-        {
-            foreach (GameObject child in Tree(root.transform.GetChild(i).gameObject))
-            {
-                yield return child;
-            }
-        }
     }
 
     static void Print(GameObject go, int depth, StringBuilder screen)
