@@ -53,11 +53,8 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             GameObject copy = source.Copy();
             copy.name = source.name + "(Clone)";
-            Engine.scene.Add(copy);
-            if (parent != null)
-            {
-                copy.transform.SetParent(parent, false);
-            }
+            // A copy without a parent becomes a root of the loaded scene.
+            copy.transform.SetParent(parent, false);
             if (original is GameObject)
             {
                 return (T)(Object)copy;
