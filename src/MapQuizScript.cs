@@ -308,7 +308,7 @@ public class MapQuizScript : MonoBehaviour
             pressTime = 0.0f;
         }
 
-        if (Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.Joystick1Button0))
+        if ((Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.Joystick1Button0)) && _answers.Count < GameReferrer.players.Count)
         {
             // Pins moved by keys have had no pointer event, so the map position is worked out from
             // the pin before the answer is stored.

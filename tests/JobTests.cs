@@ -203,7 +203,7 @@ public class JobTests : GameTest
         Assert.Equal("0km", TextOf(rows[0]));
         Assert.InRange(int.Parse(TextOf(rows[1]).Replace("km", "")), (int)(300 * 3.754f * MapQuiz.map.GetScale()) - 1, (int)(300 * 3.754f * MapQuiz.map.GetScale()) + 1);
 
-        Play("click Continue");
+        Play("key Return", "click Continue");
         Assert.Equal("Score", Engine.SceneName);
     }
 
