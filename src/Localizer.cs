@@ -60,8 +60,11 @@ public class Localizer
                 string currentLine = lines[i];
                 string[] column = currentLine.Split(',');
                 // Column 1 holds the key, and a row without the language column stores the key
-                // itself. An empty or one-field row (such as a trailing newline) throws, because
-                // column[1] does not exist.
+                // itself. An empty or one-field row (such as a trailing newline) holds no key.
+                if (column.Length <= keyRow)
+                {
+                    continue;
+                }
                 Localizer.translation[column[keyRow]] = (column.Length > languageColumn ? column[languageColumn] : column[keyRow]);
             }
         }

@@ -28,10 +28,11 @@ public class RuleTests : GameTest
         File.Delete(prefs + ".de");
 
         string folder = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(folder, "translation.csv"), "context,key,en\nui,Player,Gamer");
+        File.WriteAllText(Path.Combine(folder, "translation.csv"), "context,key,en,de\n\nui,Player,Gamer\nui,Star,Star,Stern\n");
         Engine.ResourcesPath = folder;
         Localizer.Reset();
         Assert.Equal("Player", Localizer.GetStringForKey("Player"));
+        Assert.Equal("Stern", Localizer.GetStringForKey("Star"));
         Directory.Delete(folder, true);
     }
 
