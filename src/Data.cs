@@ -511,10 +511,10 @@ public class Data : MonoBehaviour
         /// </summary>
         public int state = 0;
 
-        public AnswerOption(string n, double y)
+        public AnswerOption(string name, double value)
         {
-            this.name = n;
-            this.value = y;
+            this.name = name;
+            this.value = value;
         }
 
         public string GetValue()
@@ -551,10 +551,10 @@ public class Data : MonoBehaviour
         public string resourceName;
         public string pinResourceName;
 
-        public Player(string r, string p)
+        public Player(string resourceName, string pinResourceName)
         {
-            this.resourceName = r;
-            this.pinResourceName = p;
+            this.resourceName = resourceName;
+            this.pinResourceName = pinResourceName;
         }
     }
 }

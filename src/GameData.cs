@@ -17,10 +17,10 @@ public class GameData
         /// </summary>
         public bool difficult = false;
 
-        public DateOption(string n, int y)
+        public DateOption(string name, int year)
         {
-            this.name = n;
-            this.year = y;
+            this.name = name;
+            this.year = year;
         }
     }
 

@@ -57,11 +57,11 @@ public class MapQuizScript : MonoBehaviour
         public double Y;
         public float Distance;
 
-        public PinAnswer(int n1, double x1, double y1, Image destination, Image pin)
+        public PinAnswer(int playerId, double x, double y, Image destination, Image pin)
         {
-            PlayerId = n1;
-            X = x1;
-            Y = y1;
+            PlayerId = playerId;
+            X = x;
+            Y = y;
             // Takes the lower-left corner of the pin's rect as the tip that marks the chosen spot.
             Vector2 posPin = new Vector2(pin.rectTransform.position.x - pin.rectTransform.rect.width / 2, pin.rectTransform.position.y - pin.rectTransform.rect.height / 2);
             // Takes the bottom centre of the destination marker, the point it marks.
@@ -78,11 +78,11 @@ public class MapQuizScript : MonoBehaviour
         public float X;
         public float Y;
 
-        public LocationData(string n1, float x1, float y1)
+        public LocationData(string name, float x, float y)
         {
-            Name = n1;
-            X = x1;
-            Y = y1;
+            Name = name;
+            X = x;
+            Y = y;
         }
     }
 
