@@ -59,8 +59,8 @@ public class AvatarScript : MonoBehaviour
     {
         // The clicked button is found through the selection, not the string argument, so the
         // button's own sprite decides the avatar.
-        GameObject gameObjec = GameObject.Find(EventSystem.current.currentSelectedGameObject.name);
-        string resourceName = gameObjec.GetComponent<Image>().sprite.name;
+        GameObject avatarButton = GameObject.Find(EventSystem.current.currentSelectedGameObject.name);
+        string resourceName = avatarButton.GetComponent<Image>().sprite.name;
 
         GameReferrer.players[GameReferrer.CurrentUserEdit].resourceName = resourceName;
         // Saved per player slot under "player_<index>_avatar" so the choice survives a restart.

@@ -354,11 +354,11 @@ public class Data : MonoBehaviour
 
     private void UnveilButton(GameObject answerButton, AnswerOption answerOption, string color)
     {
-        Color unanswerdButtonColor;
+        Color buttonColor;
         // If parsing fails the colour stays default; the Colors constants are valid HTML colours.
-        ColorUtility.TryParseHtmlString(color, out unanswerdButtonColor);
+        ColorUtility.TryParseHtmlString(color, out buttonColor);
 
-        answerButton.GetComponentInChildren<Image>().color = unanswerdButtonColor;
+        answerButton.GetComponentInChildren<Image>().color = buttonColor;
         answerButton.GetComponentInChildren<Text>().text = Localizer.GetStringForKey(answerOption.name, string.Empty)+" "+ answerOption.GetValue();        
         answerButton.GetComponent<Button>().interactable = false;
     }

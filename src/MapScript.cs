@@ -41,7 +41,7 @@ public class MapScript : MonoBehaviour, IPointerDownHandler, IDragHandler
         Pin.transform.position = new
         Vector3(eventData.position.x - offset, eventData.position.y, 0);
 
-        DebugPoint(eventData.position);
+        StorePosition(eventData.position);
     }
 
     public void OnDrag(PointerEventData eventData)
@@ -49,25 +49,25 @@ public class MapScript : MonoBehaviour, IPointerDownHandler, IDragHandler
         Pin.transform.position = new
         Vector3(eventData.position.x - offset, eventData.position.y, 0);
 
-        DebugPoint(eventData.position);
+        StorePosition(eventData.position);
     }
 
-    private void DebugPoint(Vector2 position)
+    private void StorePosition(Vector2 position)
     {
-        Vector2 myPos;
+        Vector2 localPoint;
         RectTransform rect = (RectTransform)GetComponent<RectTransform>();
         Vector2 pixelPos = position;
 
         // A null camera is the form used for a Screen Space Overlay canvas.
-        if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, pixelPos, null, out myPos))
+        if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, pixelPos, null, out localPoint))
         {
             return;
         }
 
         // Local coordinates are relative to the rect's centre; the half sizes added below make
         // them relative to the corner.
-        int col = (int)myPos.x;
-        int row = (int)myPos.y;
+        int col = (int)localPoint.x;
+        int row = (int)localPoint.y;
 
         if (col < 0)
         {
@@ -137,9 +137,9 @@ public class MapScript : MonoBehaviour, IPointerDownHandler, IDragHandler
 
     public void CalculatePositionManually()
     {
-        // Adds the offset back so DebugPoint gets the point a pointer would have had for this pin
-        // position.
-        DebugPoint(new Vector2(Pin.transform.position.x + offset, Pin.transform.position.y));
+        // Adds the offset back so StorePosition gets the point a pointer would have had for this
+        // pin position.
+        StorePosition(new Vector2(Pin.transform.position.x + offset, Pin.transform.position.y));
     }
 
     /// <summary>
