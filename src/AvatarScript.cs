@@ -18,7 +18,7 @@ public class AvatarScript : MonoBehaviour
 
         // Every avatar already assigned to a player is disabled so two players cannot share one;
         // matching is by sprite name against resourceName.
-        Image[] images = Characters.GetComponentsInChildren<Image>(); ;
+        Image[] images = Characters.GetComponentsInChildren<Image>();
         foreach (Image image in images)
         {
             foreach (Data.Player player in GameReferrer.players)

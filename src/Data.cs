@@ -408,8 +408,7 @@ public class Data : MonoBehaviour
             double yearValue = list[0].year;
             if (answerOptions.Count(n => n.value == yearValue) == 0)
             {
-                string name = list[0].name;
-                answerOptions.Add(new AnswerOption(name, yearValue));
+                answerOptions.Add(new AnswerOption(list[0].name, yearValue));
             }
 
             list.RemoveAt(0);

@@ -55,11 +55,10 @@ public class MapScript : MonoBehaviour, IPointerDownHandler, IDragHandler
     private void StorePosition(Vector2 position)
     {
         Vector2 localPoint;
-        RectTransform rect = (RectTransform)GetComponent<RectTransform>();
-        Vector2 pixelPos = position;
+        RectTransform rect = GetComponent<RectTransform>();
 
         // A null camera is the form used for a Screen Space Overlay canvas.
-        if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, pixelPos, null, out localPoint))
+        if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, position, null, out localPoint))
         {
             return;
         }
@@ -120,13 +119,13 @@ public class MapScript : MonoBehaviour, IPointerDownHandler, IDragHandler
     public float ConvertX(double value)
     {
         RectTransform rect = (RectTransform)transform;
-        return (float)(value / (double)originalWidth * rect.rect.width);
+        return (float)(value / originalWidth * rect.rect.width);
     }
 
     public float ConvertY(double value)
     {
         RectTransform rect = (RectTransform)transform;
-        return (float)(value / (double)originalHeigth * rect.rect.height);
+        return (float)(value / originalHeigth * rect.rect.height);
     }
 
     public void SetOriginalSize(int w, int h)
@@ -149,7 +148,7 @@ public class MapScript : MonoBehaviour, IPointerDownHandler, IDragHandler
     public float GetScale()
     {
         RectTransform rect = (RectTransform)transform;
-        return (float)originalWidth / rect.rect.width;
+        return originalWidth / rect.rect.width;
     }
 
 }

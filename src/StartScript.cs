@@ -145,7 +145,7 @@ public class StartScript : MonoBehaviour {
         var selected = PlayerPrefs.GetString("SelectedCategories");
         // Stored as numbers joined by "|", with a trailing separator, such as "3|7|". The empty
         // last piece, or an empty preference, fails to parse and is skipped by the empty catch.
-        var split = selected.Split(Convert.ToChar("|"));
+        var split = selected.Split('|');
         foreach (var option in split)
         {
             try
